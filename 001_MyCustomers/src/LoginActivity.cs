@@ -13,7 +13,7 @@ using ZalveVik.SymeRex.DAL.Client;
 
 namespace MyCustomers
 {
-    [Activity(Label = "@string/app_name", Theme = "@style/AppTheme.NoActionBar.Login", ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
+    [Activity(Label = "@string/app_name", MainLauncher = true, Theme = "@style/AppTheme.NoActionBar.Login", ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
     public class LoginActivity : ActivityBase
     {
         private readonly String TAG = "LoginActivity";

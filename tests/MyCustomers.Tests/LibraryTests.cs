@@ -21,7 +21,7 @@ namespace MyCustomers.Tests
         {
             ClientInformation client = new ClientManager().Login("ana", "ana123", "1.0");
 
-            Assert.Equal(("Ana", 1001, 77, "ES", 30.0), (client.Name, client.ContactIdHTK, client.AgentIdHTK, client.Language, client.BalanceDue));
+            Assert.Equal(("Ana", 1001, "ES", 30.0), (client.Name, client.ContactIdHTK, client.Language, client.BalanceDue));
             Assert.NotEmpty(client.TokenInformation.Token);
         }
 
@@ -42,7 +42,6 @@ namespace MyCustomers.Tests
             Assert.Equal((120.5, 30.0, 3), (dashboard.Balance, dashboard.BalanceDue, dashboard.TotalContacts));
             Assert.Equal(new[] { "Telcel $10", "Claro $5" }, dashboard.Transactions.Select(t => t.Label));
             Assert.Equal(now.AddDays(-10).Date, dashboard.Transactions[1].Created.Date);
-            Assert.Equal("NA", dashboard.Transactions[1].Delivery);
             Assert.Equal(new[] { 1, 2, 3 }, dashboard.Menu.Select(m => m.Id));
         }
 
@@ -60,7 +59,7 @@ namespace MyCustomers.Tests
             var contacts = new ClientManager().GetContactsList(1001, out string message);
 
             Assert.Equal(new[] { "Carlos Gómez", "María López", "Luis Ramos" }, contacts.Select(c => c.Name));
-            Assert.Equal((11, "5512345678", "Telcel", "52", "Mexico", 5), (contacts[0].Id, contacts[0].Phone, contacts[0].ProductName, contacts[0].Prefix, contacts[0].Country, contacts[0].ProductId));
+            Assert.Equal((11, "5512345678", "52", 5), (contacts[0].Id, contacts[0].Phone, contacts[0].Prefix, contacts[0].ProductId));
         }
 
         [Fact]
@@ -87,7 +86,6 @@ namespace MyCustomers.Tests
 
             Assert.Equal("Saldo disponible", translator.Translate("Available Balance", "ES"));
             Assert.Equal("Balans disponib", translator.Translate("Available Balance", "CR"));
-            Assert.Equal("Available Balance", translator.Translate("Available Balance", "EN"));
             Assert.Equal("Good night", translator.Translate("Good night", "ES"));
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using ZalveVik.SymeRex.DAL.Client.Parsers;
 using ZalveVik.SymeRex.SDK;
 
@@ -13,11 +12,7 @@ namespace ZalveVik.SymeRex.DAL.Client
 
         public DashboardInformation Get(int contactId, string from, string to)
         {
-            SDKResponse response = _connection.SendRequest(new SDKParameters
-            {
-                Resource = $"dashboard?contactId={contactId}&from={WebUtility.UrlEncode(from)}&to={WebUtility.UrlEncode(to)}",
-                Token = Token
-            });
+            SDKResponse response = _connection.SendRequest(new SDKParameters { Resource = $"dashboard?contactId={contactId}&from={from}&to={to}", Token = Token });
             if (!response.Success)
                 throw new Exception(response.Message);
             return new DashboardInformationParser().ParseTo(response.Content) ?? throw new Exception("Invalid Response");

@@ -21,23 +21,22 @@ namespace AndroidHost
     {
         public static int Main(string[] args)
         {
-            try
+            Start(args.FirstOrDefault());
+            Console.Write(Screen());
+            string line;
+            while ((line = Console.ReadLine()) != null)
             {
-                Start(args.FirstOrDefault());
-                Console.Write(Screen());
-                string line;
-                while ((line = Console.ReadLine()) != null)
+                try
                 {
                     Execute(line);
-                    Console.Write(Screen());
                 }
-                return 0;
+                catch (Exception e)
+                {
+                    Console.WriteLine("error: " + e.Message);
+                }
+                Console.Write(Screen());
             }
-            catch (Exception e)
-            {
-                Console.WriteLine("FATAL EXCEPTION: " + e);
-                return 1;
-            }
+            return 0;
         }
 
         /// <summary>

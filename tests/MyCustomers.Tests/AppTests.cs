@@ -13,6 +13,7 @@ namespace MyCustomers.Tests
         public AppTests()
         {
             Device.Stack.Clear();
+            Device.Toasts.Clear();
             AppInformation.Logout();
             AppInformation.LoginAttemps = 0;
         }

@@ -26,7 +26,7 @@ namespace MyCustomers
 
         private TextView _txtSearch;
         private ListView _contactList;
-        private List<ContactViewInfo> _listContacts;
+        private List<ContactViewInfo> _listContacts = new List<ContactViewInfo>();
         private string _error;
         private static ContactListActivity _instance;
         public static ContactListActivity Instance { get { return _instance; } }
@@ -80,31 +80,31 @@ namespace MyCustomers
                 var deleteContact = new Task<bool>(_deleteContact);
                 deleteContact.Start();
                 // reload the contact list
-                deleteContact.ContinueWith(antecedent =>
+                var deleted = deleteContact.ContinueWith(antecedent =>
                 {
                     DismissProgressDialog();
                     result = antecedent.Result;
                     Log.Debug(TAG, "Reload List");
                 }, TaskContinuationOptions.OnlyOnRanToCompletion); // Run when the task complete
-                deleteContact.ContinueWith(antecedent =>
+                var failed = deleteContact.ContinueWith(antecedent =>
                 { // if there is an error show it 
                     Log.Debug(TAG, "Error while trying to delete");
                     DismissProgressDialog();
                 }, TaskContinuationOptions.OnlyOnFaulted);
-                deleteContact.GetAwaiter().OnCompleted(() =>
+                Task.WhenAll(deleted, failed).GetAwaiter().OnCompleted(() =>
                 { // When Task Complete
                     if (result)
                     {
                         // if the result is true, the contact was deleted
                         Log.Debug(TAG, "The contact was deleted");
+                        // reload the list
+                        _updateAfterDeletion();
                     }
                     else
                     {
                         // else, not
                         Log.Debug(TAG, "Error while trying to delete the contact");
                     }
-                    // reload the list
-                    _updateAfterDeletion();
                 });
             }
             catch (System.Exception ex)
@@ -188,20 +188,20 @@ namespace MyCustomers
             Task<List<ContactViewInfo>> taskLoadContact = new Task<List<ContactViewInfo>>(_loadContactList);
             taskLoadContact.Start(); // Start the Task
 
-            taskLoadContact.ContinueWith(t =>
+            var failed = taskLoadContact.ContinueWith(t =>
             {
                 _error = taskLoadContact.Exception.GetBaseException().Message;
                 Log.Debug(TAG, "Error: " + _error);
                 DismissProgressDialog();
             }, TaskContinuationOptions.OnlyOnFaulted);
 
-            taskLoadContact.ContinueWith(t =>
+            var loaded = taskLoadContact.ContinueWith(t =>
             {
                 _listContacts = taskLoadContact.Result;
                 DismissProgressDialog();
             }, TaskContinuationOptions.OnlyOnRanToCompletion);
 
-            taskLoadContact.GetAwaiter().OnCompleted(() =>
+            Task.WhenAll(failed, loaded).GetAwaiter().OnCompleted(() =>
             {
                 if (_error == null)
                 {

@@ -247,7 +247,7 @@ namespace MyCustomers
             dashboardTask.Start();
 
 
-            dashboardTask.ContinueWith(dh =>
+            var loaded = dashboardTask.ContinueWith(dh =>
             {
                 _dashboardInformation = dh.Result;
                 Log.Debug(TAG, _dashboardInformation.ToString());
@@ -255,7 +255,7 @@ namespace MyCustomers
 
             }, TaskContinuationOptions.OnlyOnRanToCompletion);
 
-            dashboardTask.ContinueWith(dh =>
+            var failed = dashboardTask.ContinueWith(dh =>
             {
                 _error = dashboardTask.Exception.GetBaseException().Message;
                 Log.Debug(TAG, "Error: " + _error);
@@ -263,7 +263,7 @@ namespace MyCustomers
 
             }, TaskContinuationOptions.OnlyOnFaulted);
 
-            dashboardTask.GetAwaiter().OnCompleted(() =>
+            Task.WhenAll(loaded, failed).GetAwaiter().OnCompleted(() =>
             {
                 if (_error == null)
                 {

@@ -71,7 +71,7 @@ namespace MyCustomers
                 var clientInfoTask = new Task<ClientInformation>(_login);
                 clientInfoTask.Start();
                 
-                clientInfoTask.ContinueWith((a) =>
+                var loggedIn = clientInfoTask.ContinueWith((a) =>
                 {
                     ClientInformation clientInfo = a.Result;
                     AppInformation.ClientInformation = clientInfo;
@@ -83,7 +83,7 @@ namespace MyCustomers
                     StartActivity(intent);
                 }, TaskContinuationOptions.OnlyOnRanToCompletion);
 
-                clientInfoTask.ContinueWith((a) =>
+                var failed = clientInfoTask.ContinueWith((a) =>
                     {
                         _error = a.Exception.GetBaseException().Message;
                         Log.Debug(TAG, "Loading Error:" + _error);
@@ -91,7 +91,7 @@ namespace MyCustomers
                         AppInformation.LoginAttemps = AppInformation.LoginAttemps + 1;
                     }, TaskContinuationOptions.OnlyOnFaulted);
 
-                clientInfoTask.GetAwaiter().OnCompleted(() =>
+                Task.WhenAll(loggedIn, failed).GetAwaiter().OnCompleted(() =>
                 {
                     if (_error != null)
                     {

@@ -152,7 +152,7 @@ namespace MyCustomers.Tests
         }
 
         [Fact]
-        public void DeleteButton_RemovesTheContactHereAndOnTheServer()
+        public void DeleteButton_RemovesTheContactHereAndOnTheServer_OrNowhereWhenTheServerFails()
         {
             _contacts();
             Execute("row lstContact 1 btnDelete");
@@ -160,6 +160,15 @@ namespace MyCustomers.Tests
 
             Execute("up");
             Assert.Contains("txtTotalContact TextView \"2\"", Screen());
+
+            Execute("click linearLayoutContact");
+            Dispose();
+            Execute("row lstContact 0 btnDelete");
+            Assert.Contains("[0] Carlos", Screen());
+            Execute("up");
+            Execute("click linearLayoutContact");
+            Execute("type txtSearch mar");
+            Assert.DoesNotContain("[0]", Screen());
         }
 
         [Fact]

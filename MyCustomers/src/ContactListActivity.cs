@@ -171,10 +171,9 @@ namespace MyCustomers
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var menuItemId = item.ItemId;
-            switch (menuItemId)
+            switch (item.ItemId)
             {
-                case 16908332: // ID Up button or ActionBar
+                case Android.Resource.Id.Home: // ID Up button or ActionBar
                     Log.Debug(TAG, "Go Dashboard");
                     Finish();
                     return true;

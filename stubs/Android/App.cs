@@ -105,6 +105,17 @@ namespace Android.Content
     }
 }
 
+namespace Android
+{
+    public static class Resource
+    {
+        public static class Id
+        {
+            public const int Home = 16908332;
+        }
+    }
+}
+
 namespace Android.Content.PM
 {
     public enum ScreenOrientation { Unspecified = -1, Portrait = 1 }

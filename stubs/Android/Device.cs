@@ -18,11 +18,6 @@ namespace Android.App
 {
     public static class Device
     {
-        /// <summary>
-        /// Android's id of the action bar's home/up item.
-        /// </summary>
-        public const int HomeId = 16908332;
-
         public static readonly List<Activity> Stack = new List<Activity>();
         public static readonly List<string> Toasts = new List<string>();
         public static readonly List<ProgressDialog> Dialogs = new List<ProgressDialog>();

@@ -39,7 +39,7 @@ namespace Android.Support.V7.App
         /// </summary>
         public bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId != Device.HomeId)
+            if (item.ItemId != Android.Resource.Id.Home)
                 return false;
             if (_drawerLayout.IsOpen)
                 _drawerLayout.CloseDrawer(GravityCompat.Start);

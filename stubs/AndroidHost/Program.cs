@@ -81,7 +81,7 @@ namespace AndroidHost
                         var item = Enumerable.Range(0, menu.Size()).Select(menu.GetItem).First(i => i.ItemId == int.Parse(words[1]));
                         navigation.Listener.OnNavigationItemSelected(item);
                         break;
-                    case "up": activity.OnOptionsItemSelected(new MenuItem(Device.HomeId, "")); break;
+                    case "up": activity.OnOptionsItemSelected(new MenuItem(Android.Resource.Id.Home, "")); break;
                     case "back": activity.OnBackPressed(); break;
                     default: throw new ArgumentException("unknown command: " + line);
                 }

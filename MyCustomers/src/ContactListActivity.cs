@@ -127,7 +127,7 @@ namespace MyCustomers
             string message = null;
             var clientManager = new ClientManager();
             clientManager.Token = Token;
-            var result = clientManager.DeleteContact((int)AppInformation.ClientInformation.ContactIdHTK, (int)_contactViewInfo.Id, out message);
+            var result = clientManager.DeleteContact(AppInformation.ClientInformation.ContactIdHTK, _contactViewInfo.Id, out message);
             Log.Debug(TAG, $"Result: {result}");
             return result;
 
@@ -234,7 +234,7 @@ namespace MyCustomers
             var listToReturn = new List<ContactViewInfo>();
             string message = null;
             var clientManager = new ClientManager();
-            var resultContactList = clientManager.GetContactsList((int)AppInformation.ClientInformation.ContactIdHTK, out message);
+            var resultContactList = clientManager.GetContactsList(AppInformation.ClientInformation.ContactIdHTK, out message);
             foreach (var contact in resultContactList)
             {
                 var contactViewInfo = new ContactViewInfo(

@@ -76,8 +76,7 @@ namespace MyCustomers
 
                 }
                 
-                var _Drawer_Layout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
-                _Drawer_Layout.CloseDrawer(GravityCompat.Start);
+                FindViewById<DrawerLayout>(Resource.Id.drawer_layout).CloseDrawer(GravityCompat.Start);
             
             return true;
         }
@@ -315,8 +314,7 @@ namespace MyCustomers
             var now = DateTime.Now;
             var to = now.AddMinutes(5).ToString("yyyy-MM-dd HH:mm:ss");
             var from = ZalveVik.Utils.AddDays(now, -50).ToString("yyyy-MM-dd HH:mm:ss");
-            var _Result = dashboardManager.Get(ContactId, from, to);
-            return _Result;
+            return dashboardManager.Get(ContactId, from, to);
         }
 
 

@@ -115,9 +115,7 @@ namespace MyCustomers
         {
             ClientManager clientManager = new ClientManager();
 
-            ClientInformation result = clientManager.Login(_usernameText.Text, _passwordText.Text, AppInformation.Version);
-
-            return result;
+            return clientManager.Login(_usernameText.Text, _passwordText.Text, AppInformation.Version);
         }
     }
 }

@@ -133,7 +133,7 @@ namespace MyCustomers
 
         }
 
-        private void TextChanged(object sender, TextChangedEventArgs E)
+        private void TextChanged(object sender, TextChangedEventArgs e)
         {
             Log.Debug(TAG, "Result: " + _txtSearch.Text);
             var searchResult =
@@ -150,14 +150,14 @@ namespace MyCustomers
                 _contactList.Adapter = new ContactViewAdapter(this, _listContacts);
         }
 
-        private void ContactListOnScroll(object sender, AbsListView.ScrollEventArgs ScrollEventArgs)
+        private void ContactListOnScroll(object sender, AbsListView.ScrollEventArgs e)
         {
             Log.Debug(TAG, "ContactListOnScroll");
         }
 
-        private void FocusChange(object sender, View.FocusChangeEventArgs E)
+        private void FocusChange(object sender, View.FocusChangeEventArgs e)
         {
-            if (!E.HasFocus)
+            if (!e.HasFocus)
             {
                 Log.Debug(TAG, "HideKeyBoard");
                 _hideKeyboard();
@@ -219,11 +219,11 @@ namespace MyCustomers
         private void _goToExternal(MenuInfo menuInfo)
         {
             Log.Debug(TAG, "_goToExternal");
-            Intent _goToMenuExternal = new Intent(this, typeof(ExternalActivity));
-            _goToMenuExternal.PutExtra("contactId", AppInformation.ClientInformation.ContactIdHTK.ToString());
-            _goToMenuExternal.PutExtra("title", menuInfo.Label);
-            _goToMenuExternal.PutExtra("url", menuInfo.Url);
-            StartActivity(_goToMenuExternal);
+            Intent goToMenuExternal = new Intent(this, typeof(ExternalActivity));
+            goToMenuExternal.PutExtra("contactId", AppInformation.ClientInformation.ContactIdHTK.ToString());
+            goToMenuExternal.PutExtra("title", menuInfo.Label);
+            goToMenuExternal.PutExtra("url", menuInfo.Url);
+            StartActivity(goToMenuExternal);
         }
         private void _setResults()
         {

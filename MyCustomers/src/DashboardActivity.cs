@@ -29,7 +29,7 @@ namespace MyCustomers
         private TextView _txtTopupBalance;
 
         private TextView _txtTopupBalanceLabel;
-        private TextView _txtMinutesLabel;
+        private TextView _txtBalanceDueLabel;
         private TextView _txtBalanceDue;
         private TextView _txtTotalContact;
         private TextView _txtLastTransactions;
@@ -59,18 +59,18 @@ namespace MyCustomers
         public bool OnNavigationItemSelected(IMenuItem item)
         {
             
-                var _Selected_Menu_Option = item.ItemId - 1;
+                var selectedOption = item.ItemId - 1;
                 Log.Debug(TAG, "OnNavigationItemSelected");
-                Log.Debug(TAG, "Selected: " + AppInformation.Menu[_Selected_Menu_Option].Label);
-                Log.Debug(TAG, "(Selected URL: " + AppInformation.Menu[_Selected_Menu_Option].Url + ")");
-                Log.Debug(TAG, $"(Selected ID: {AppInformation.Menu[_Selected_Menu_Option].Id})");
-                switch (AppInformation.Menu[_Selected_Menu_Option].Id)
+                Log.Debug(TAG, "Selected: " + AppInformation.Menu[selectedOption].Label);
+                Log.Debug(TAG, "(Selected URL: " + AppInformation.Menu[selectedOption].Url + ")");
+                Log.Debug(TAG, $"(Selected ID: {AppInformation.Menu[selectedOption].Id})");
+                switch (AppInformation.Menu[selectedOption].Id)
                 {
                     case 1:
                         ListContactClick(this, null);
                         break;
                     default:
-                        _goToExternal(AppInformation.Menu[_Selected_Menu_Option]);
+                        _goToExternal(AppInformation.Menu[selectedOption]);
                         break;
 
 
@@ -115,8 +115,8 @@ namespace MyCustomers
             _txtBalanceDue = FindViewById<TextView>(Resource.Id.txtBalanceDue);
             _txtTopupBalanceLabel = FindViewById<TextView>(Resource.Id.txtTopupBalanceLabel);
             _txtTopupBalanceLabel.Text = AppInformation.Translate("Available Balance");
-            _txtMinutesLabel = FindViewById<TextView>(Resource.Id.txtBalanceDueLabel);
-            _txtMinutesLabel.Text = AppInformation.Translate("Balance Due");
+            _txtBalanceDueLabel = FindViewById<TextView>(Resource.Id.txtBalanceDueLabel);
+            _txtBalanceDueLabel.Text = AppInformation.Translate("Balance Due");
             _txtTotalContact = FindViewById<TextView>(Resource.Id.txtTotalContact);
             _txtLastTransactions = FindViewById<TextView>(Resource.Id.txtLastTransactions);
             _txtTopupBalance.Text = "-1";
@@ -165,10 +165,10 @@ namespace MyCustomers
                 .Text = $"{AppInformation.Translate("Agent:")} #{AppInformation.ClientInformation.AgentIdHTK}";
             _navigationView.Menu.Clear();
 
-            var _Menu = _navigationView.Menu;
+            var menu = _navigationView.Menu;
             foreach (var item in AppInformation.Menu)
             {
-                _Menu.Add(0, item.Id, 0, AppInformation.Translate(item.Label));
+                menu.Add(0, item.Id, 0, AppInformation.Translate(item.Label));
             }
         }
 
@@ -284,9 +284,9 @@ namespace MyCustomers
         private void _goToLogin()
         {
             AppInformation.Logout();
-            Intent goToContact = new Intent(this, typeof(LoginActivity));
-            goToContact.AddFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
-            StartActivity(goToContact);
+            Intent goToLogin = new Intent(this, typeof(LoginActivity));
+            goToLogin.AddFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
+            StartActivity(goToLogin);
         }
 
         /// <summary>
@@ -296,11 +296,11 @@ namespace MyCustomers
         private void _goToExternal(ZalveVik.SymeRex.DAL.Client.MenuInfo menuInfo)
         {
             Log.Debug(TAG, "_goToExternal");
-            Intent _goToMenuExternal = new Intent(this, typeof(ExternalActivity));
-            _goToMenuExternal.PutExtra("contactId", AppInformation.ClientInformation.ContactIdHTK.ToString());
-            _goToMenuExternal.PutExtra("title", menuInfo.Label);
-            _goToMenuExternal.PutExtra("url", menuInfo.Url);
-            StartActivity(_goToMenuExternal);
+            Intent goToMenuExternal = new Intent(this, typeof(ExternalActivity));
+            goToMenuExternal.PutExtra("contactId", AppInformation.ClientInformation.ContactIdHTK.ToString());
+            goToMenuExternal.PutExtra("title", menuInfo.Label);
+            goToMenuExternal.PutExtra("url", menuInfo.Url);
+            StartActivity(goToMenuExternal);
         }
 
         /// <summary>

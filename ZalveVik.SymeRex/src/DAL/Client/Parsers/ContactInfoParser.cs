@@ -14,9 +14,9 @@ namespace ZalveVik.SymeRex.DAL.Client.Parsers
 
             try
             {
-                JArray p = (JArray)JsonConvert.DeserializeObject(response);
+                JArray array = (JArray)JsonConvert.DeserializeObject(response);
 
-                foreach (var item in p)
+                foreach (var item in array)
                 {
                     ContactInfo contact = _parseJson(item);
 

@@ -14,14 +14,14 @@ namespace ZalveVik.SymeRex.DAL.Client.Parsers
 
             try
             {
-                JArray p = (JArray)JsonConvert.DeserializeObject(response);
+                JArray array = (JArray)JsonConvert.DeserializeObject(response);
 
-                foreach (var item in p)
+                foreach (var item in array)
                 {
-                    TransactionInfo general = _parseJson(item);
+                    TransactionInfo transaction = _parseJson(item);
 
-                    if (general != null)
-                        items.Add(general);
+                    if (transaction != null)
+                        items.Add(transaction);
                 }
 
                 return items;

@@ -14,14 +14,14 @@ namespace ZalveVik.SymeRex.DAL.Client.Parsers
 
             try
             {
-                JArray p = (JArray)JsonConvert.DeserializeObject(response);
+                JArray array = (JArray)JsonConvert.DeserializeObject(response);
 
-                foreach (var item in p)
+                foreach (var item in array)
                 {
-                    TranslationInfo general = _parseJson(item);
+                    TranslationInfo translation = _parseJson(item);
 
-                    if (general != null)
-                        items.Add(general);
+                    if (translation != null)
+                        items.Add(translation);
                 }
 
                 return items;
